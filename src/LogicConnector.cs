@@ -40,6 +40,19 @@ namespace LorroMex {
 		#region Initialisationsbereich
 
 		//---------------------------
+		// Start
+		//---------------------------
+		void Start() {
+			// The field collection lives on clickLabelParent and hands its clicks on to the
+			// controller.
+			FieldCollection = clickLabelParent.AddComponent<UnityFastClickFieldCollection>();
+			FieldCollection.Initialize(clickLabelParent);
+			FieldCollection.Clicked = FieldCollection_Clicked;
+			FmLocalization.AddListener(this);
+			gameController = new FastClickGameController(this);
+		}
+
+		//---------------------------
 		// Entzug der Eigentümerschaft
 		//---------------------------
 		void OnDestroy() {

@@ -1,0 +1,10 @@
+/// This file contains platform independent code
+
+namespace LorroMex {
+	public enum EsGameState {
+		eBegin,
+		eRunning,
+		ePausing,
+		eShowResult
+	}
+}
