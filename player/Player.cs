@@ -7,14 +7,14 @@ using LorroMex.PlatformHelper;
 using UnityEngine;
 
 namespace LorroMex {
-	public static class Player {
-		/// <summary>For tests of other scenes: an object that "Main" leaves out, and the field count of "Uebung".</summary>
-		public static string Omit;
-		public static int FieldCount = 9;
+	static class Player {
+		// For tests of other scenes: an object that "Main" leaves out, and the field count of "Uebung".
+		static string Omit = Environment.GetEnvironmentVariable("FASTCLICK_OMIT");
+		static int FieldCount = int.Parse(Environment.GetEnvironmentVariable("FASTCLICK_FIELDS") ?? "9");
 		static AppMainMenu menu;
 		static LogicConnector game;
 
-		public static void Main() {
+		static void Main() {
 			Application.buildScene = level => { if(level == "Main") BuildMain(); else BuildGame(); };
 			Application.quit = false;
 			Application.LoadLevel("Main");
