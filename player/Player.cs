@@ -16,7 +16,6 @@ namespace LorroMex {
 
 		static void Main() {
 			Application.buildScene = level => { if(level == "Main") BuildMain(); else BuildGame(); };
-			Application.quit = false;
 			Application.LoadLevel("Main");
 			Application.Frame();
 			Console.WriteLine(Screen());
