@@ -13,7 +13,7 @@ namespace LorroMex {
 		public ClickedDelegate Clicked;
 		ParticleSystem errorEmitter;
 		ParticleSystem clickEmitter;
-		TweenPosition tweenPositon;
+		TweenPosition tweenPosition;
 		TweenMoveAnimation leanTweenPosition;
 		
 		public UILabel Label;
@@ -86,17 +86,17 @@ namespace LorroMex {
 			// On iPhone an NGUI TweenPosition is created on the first move and then restarted from
 			// the current position; other platforms use a LeanTween move. Both take 1 second.
 			if(Application.platform == RuntimePlatform.IPhonePlayer) {
-				bool initMovement = tweenPositon == null;
+				bool initMovement = tweenPosition == null;
 				if(initMovement) {
-					tweenPositon = TweenPosition.Begin(this.gameObject, 1, targetPosition);
+					tweenPosition = TweenPosition.Begin(this.gameObject, 1, targetPosition);
 				} 
-				tweenPositon.method = UITweener.Method.EaseOut;
-				tweenPositon.steeperCurves = true;
+				tweenPosition.method = UITweener.Method.EaseOut;
+				tweenPosition.steeperCurves = true;
 				if(!initMovement){
-					tweenPositon.SetStartToCurrentValue();
-					tweenPositon.to = targetPosition;
-					tweenPositon.ResetToBeginning();
-					tweenPositon.PlayForward();
+					tweenPosition.SetStartToCurrentValue();
+					tweenPosition.to = targetPosition;
+					tweenPosition.ResetToBeginning();
+					tweenPosition.PlayForward();
 				}
 			} else {
 				if(leanTweenPosition == null) {
