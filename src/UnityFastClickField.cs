@@ -49,7 +49,7 @@ namespace LorroMex {
 			this.Field = field;
 		}
 		//--------------------
-		internal void AnimateSuccessfuClick() {
+		internal void AnimateSuccessfulClick() {
 			SetClickEmitterStartSize();
 			// Stopping first restarts the effect from the beginning and turns off the looping that
 			// ShowNextFieldToClick set.

@@ -90,7 +90,7 @@ namespace LorroMex {
 		public void AnimateSuccessfulClick(Field field) {
 			UnityFastClickField ufc = FindUnityField(field);
 			if(ufc != null) {
-			    ufc.AnimateSuccessfuClick();
+			    ufc.AnimateSuccessfulClick();
 			}
 		}
 		//--------------------
