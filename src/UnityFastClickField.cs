@@ -114,7 +114,7 @@ namespace LorroMex {
 			UIWidget widget = GetComponent<UIWidget>();
 			// Particle size grows with the widget width but never goes below 0.4; a width of 300
 			// gives 1.0 and a width of 90 gives 0.4.
-			clickEmitter.startSize = Mathf.Max((float)widget.width / 300f, 0.4f);
+			clickEmitter.startSize = Mathf.Max(widget.width / 300f, 0.4f);
 		}
 	}
 }
